@@ -21,7 +21,7 @@ static class Program
         {
             listener.Start();
         }
-        catch (Exception)
+        catch (System.ComponentModel.Win32Exception)
         {
             // Another instance already serves the port.
             return;
