@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Data;
+using System.Globalization;
 
 using System.Diagnostics;
 
@@ -17,6 +18,8 @@ namespace CallHistoryViewer
     /// </summary>
     public partial class MainForm : System.Windows.Forms.Form
     {
+        private bool dbServiceStarted;
+
         public MainForm()
         {
             // Needed for Windows Form Designer support.
@@ -52,9 +55,13 @@ namespace CallHistoryViewer
                 "\"\\Program Files\\SA10 Call History Viewer\\callhistory.db\"" +
                 " -qw -x tcpip -xs http(port=8888)";
 
-            // The database server is started on every call to this handler, including the reload
-            // after each update.
-            dbService.Start();
+            // The database server is started on the first call to this handler only; the reload
+            // after each update uses the running server.
+            if (!dbServiceStarted)
+            {
+                dbService.Start();
+                dbServiceStarted = true;
+            }
 
             string query = "SELECT StartTime, EndTime, IsConnected, "
                 + "IsOutgoing, CallerName, CallerNumber "
@@ -181,9 +188,9 @@ namespace CallHistoryViewer
 
                     query += " VALUES('";
                     // Times are written as yyyy-MM-dd with a 12-hour clock and AM/PM, e.g.
-                    // 2009-03-14 02:05:00 PM.
-                    query += entry.StartTime.ToString("yyyy-MM-dd hh:mm:ss tt") + "', '";
-                    query += entry.EndTime.ToString("yyyy-MM-dd hh:mm:ss tt") + "', ";
+                    // 2009-03-14 02:05:00 PM, in the invariant culture whatever the device's.
+                    query += entry.StartTime.ToString("yyyy-MM-dd hh:mm:ss tt", CultureInfo.InvariantCulture) + "', '";
+                    query += entry.EndTime.ToString("yyyy-MM-dd hh:mm:ss tt", CultureInfo.InvariantCulture) + "', ";
                     query += (entry.IsConnected ? 1 : 0).ToString() + ", ";
                     query += (entry.IsEnded ? 1 : 0).ToString() + ", ";
                     query += (entry.IsOutgoing ? 1 : 0).ToString() + ", ";

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -129,6 +130,21 @@ namespace CallHistoryViewer.Tests
                 Assert.Equal(new[] { "2009-03-13 09:00:00 Ann", "2009-03-14 14:05:00 ", "2009-03-15 08:00:00 Cy" },
                     Saved());
                 Assert.Equal(3, Listed(form).Length);
+
+                // Under a device culture whose AM/PM designators are not English, an afternoon
+                // call is saved at its own time.
+                CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                File.AppendAllLines(log, new[] { "2009-03-16 15:00:00\t2009-03-16 15:01:00\t1\t1\t0\t0\t0\tDi\t555-0103" });
+                try
+                {
+                    update.Invoke(form, new object[] { null, EventArgs.Empty });
+                }
+                finally
+                {
+                    Thread.CurrentThread.CurrentCulture = culture;
+                }
+                Assert.Equal("2009-03-16 15:00:00 Di", Saved().Last());
             }
         }
 
