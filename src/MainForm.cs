@@ -30,7 +30,7 @@ namespace CallHistoryViewer
         /// <summary>
         /// This handler will be called at the launching of the application. It 
         /// will initially load the call history from the database into the 
-        /// CallHistories ListView of the application. It also starts the web 
+        /// CallList ListView of the application. It also starts the web 
         /// service. 
         /// </summary>
         /// <param name="sender"> 
