@@ -95,7 +95,7 @@ namespace CallHistoryViewer
                 {
                     type = "OUT";
                 }
-                else if (!isOutgoing && isConnected != false)
+                else if (!isOutgoing && isConnected)
                 {
                     type = "IN";
                 }
